@@ -1,0 +1,17 @@
+using System.ComponentModel;
+using System.Reflection;
+
+namespace AmiCommun;
+
+public static class Ext
+{
+   /// <summary>Vrai si la liste existe et contient au moins un élément.</summary>
+   public static bool HasRows<T>(this IEnumerable<T> src) => src != null && src.Any();
+
+   /// <summary>Le texte [Description] de la valeur, sinon son nom.</summary>
+   public static string GetDescription(this Enum value)
+   {
+      string name = value.ToString();
+      return value.GetType().GetField(name)?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? name;
+   }
+}

@@ -1,0 +1,23 @@
+namespace AmiLite;
+
+/// <summary>
+/// Paramètres du client (la structure utilisatrice de Malice), lus une fois auprès de l'API.
+/// </summary>
+public class APIJson
+{
+   /// <summary>Appellation de l'enfant chez ce client ("enfant", "bébé"...).</summary>
+   public string ChildTitle { get; set; }
+
+   /// <summary>Adresse des ressources propres au client (feuilles de style...).</summary>
+   public string CustResourcesUrl { get; set; }
+
+   /// <summary>Version des ressources, ajoutée à l'adresse pour renouveler le cache du navigateur.</summary>
+   public string Version { get; set; }
+
+   /// <summary>Adresse d'une ressource propre au client, avec sa version si appendVersion.</summary>
+   public string CustResourcesPath(string relPath, bool appendVersion)
+   {
+      string url = CustResourcesUrl?.TrimEnd('/') + "/" + relPath.TrimStart('/');
+      return appendVersion && !string.IsNullOrEmpty(Version) ? url + "?v=" + Uri.EscapeDataString(Version) : url;
+   }
+}

@@ -1,0 +1,10 @@
+namespace AmiLite.HtmlOptions;
+
+/// <summary>
+/// Animations animate.css (classe = nom en minuscule initiale).
+/// </summary>
+public enum WebAnimation
+{
+   Flip,
+   Swing,
+}

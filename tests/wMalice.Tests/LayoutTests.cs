@@ -1,0 +1,70 @@
+using AmiLite.HtmlOptions;
+using Bunit;
+using MaliceLite;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using pelroLin.Malice;
+using Xunit;
+
+namespace wMalice.Tests;
+
+public class LayoutTests : MaliceTestContext
+{
+   private IRenderedComponent<_MaliceNoLayout> RenderLayout() =>
+      Render<_MaliceNoLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => b.AddMarkupContent(0, "<p id=\"page\">contenu</p>"))));
+
+   [Fact]
+   public void Page_RendersInsideLayout_WithCustomerStylesheet()
+   {
+      var cut = RenderLayout();
+
+      cut.WaitForAssertion(() => Assert.NotNull(cut.Find("#page")));
+      Assert.StartsWith(ServerUrl + "/custresources/www/css/manager/manager.min.css?v=", cut.Find("link").GetAttribute("href"));
+      Assert.Empty(cut.FindAll(".modal"));
+   }
+
+   [Fact]
+   public void GlobalModal_ShowsMessage_AndOkClosesIt()
+   {
+      var cut = RenderLayout();
+      cut.WaitForAssertion(() => Assert.NotNull(cut.Find("#page")));
+
+      cut.InvokeAsync(() => Services.GetRequiredService<IClientToApi>().ShowModal(new ApiMsg(WebColor.Danger, "Trop de choix.", "", "Choix")));
+      cut.WaitForAssertion(() => Assert.Contains("Trop de choix.", cut.Find(".modal").TextContent));
+      cut.Find(".modal-body button").Click();
+
+      Assert.Empty(cut.FindAll(".modal"));
+   }
+
+   [Fact]
+   public void ApiError_ShowsInGlobalModal()
+   {
+      var api = Services.GetRequiredService<IClientToApi>();
+      var cut = RenderLayout();
+
+      var apiResult = cut.InvokeAsync(() => api.Post<BaseStr>(ClientToApi.Area.OwnerService, "transmit?site=103", "monenfant", null)).Result;
+
+      Assert.True(api.ShowPopupError(apiResult));
+      cut.WaitForAssertion(() => Assert.Contains("Aucune structure monenfant.fr", cut.Find(".modal").TextContent));
+   }
+}
+
+public class ExpiredSessionTests : MaliceTestContext
+{
+   protected override async Task BeforeStartAsync()
+   {
+      await new HttpClient().GetAsync(ServerUrl + "/Area0_TechAndLite/login/logout");
+   }
+
+   [Fact]
+   public void NoSession_ShowsExpiredModal_OkLogsOutAndGoesToLogin()
+   {
+      var cut = Render<_MaliceNoLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => b.AddContent(0, "contenu"))));
+
+      cut.WaitForAssertion(() => Assert.Contains("Votre session a expirée !", cut.Markup));
+      Assert.Null(cut.Find("link").GetAttribute("href"));
+      cut.Find(".modal-body button").Click();
+
+      cut.WaitForAssertion(() => Assert.EndsWith("/login", Services.GetRequiredService<NavigationManager>().Uri));
+   }
+}

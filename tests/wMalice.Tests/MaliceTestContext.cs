@@ -1,0 +1,53 @@
+using AmiLite;
+using Bunit;
+using MaliceApi;
+using MaliceLite;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using pelroLin;
+using wMalice_Code;
+using Xunit;
+
+namespace wMalice.Tests;
+
+/// <summary>
+/// Un contexte bUnit avec les services de l'application, enregistrés comme dans Program.cs, reliés au serveur de remplacement lancé sur un port local.
+/// </summary>
+public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
+{
+   protected WebApplication Server;
+   protected string ServerUrl;
+
+   public async Task InitializeAsync()
+   {
+      Server = MaliceApiServer.Create("http://127.0.0.1:0");
+      await Server.StartAsync();
+      ServerUrl = Server.Urls.First();
+      var config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+      {
+         ["ApiUrl"] = ServerUrl,
+         ["AddressApiUrl"] = ServerUrl + "/",
+      }).Build();
+      Services.AddSingleton<IConfiguration>(config);
+      Services.AddScoped(sp => new HttpClient(new AddressApiHandler(config["AddressApiUrl"]) { InnerHandler = new HttpClientHandler() }));
+      Services.AddScoped<IClientToApi, ClientToApi>();
+      Services.AddScoped<ClientToApiUser>();
+      Services.AddScoped<IClientToApiUser>(sp => sp.GetRequiredService<ClientToApiUser>());
+      Services.AddScoped<IwMaliceMemoryService, wMaliceMemoryService>();
+      Services.AddScoped<MonEnfant_FormViewBag>();
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      await BeforeStartAsync();
+      await Services.GetRequiredService<IwMaliceMemoryService>().ApiParamsGetAsync();
+      await Services.GetRequiredService<IClientToApiUser>().UserGetAsync();
+   }
+
+   /// <summary>Ce qui se passe sur le serveur avant le démarrage de l'application.</summary>
+   protected virtual Task BeforeStartAsync() => Task.CompletedTask;
+
+   async Task IAsyncLifetime.DisposeAsync()
+   {
+      await DisposeAsync();
+      await Server.DisposeAsync();
+   }
+}
