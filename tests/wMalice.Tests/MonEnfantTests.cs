@@ -78,6 +78,7 @@ public class MonEnfantTests : MaliceTestContext
       ClickButton("Forcer la transmission");
       cut.WaitForAssertion(() => Assert.Equal(29, cut.FindAll("table tr").Count));
       ClickButton("Fermer");
+      cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".modal")));
 
       cut.FindAll(".list-group > li").First(li => li.TextContent.Contains("Lutins")).Click();
 
