@@ -1,4 +1,4 @@
-// Tient lieu des serveurs que ce projet ne peut pas avoir (le serveur de l'API Malice, monenfant.fr) :
+// Tient lieu des serveurs que ce projet ne peut pas avoir (le serveur de l'API Malice, monenfant.fr, api-adresse.data.gouv.fr) :
 // un serveur minimal sur 127.0.0.1, ses données dans data/, son état en mémoire (neuf à chaque Create).
 using Microsoft.Extensions.FileProviders;
 
@@ -39,6 +39,8 @@ public static class MaliceApiServer
       SessionStore session = new(dataDir);
       MapLogin(app.MapGroup("/Area0_TechAndLite/login"), session);
       MapMonEnfant(app.MapGroup("/OwnerService/monenfant"), new MonEnfantStore(dataDir, session));
+      AddressStore addresses = new(dataDir);
+      app.MapGet("/search", (string q, int? limit, string type) => addresses.Search(q, limit ?? 5, type));
       return app;
    }
 
