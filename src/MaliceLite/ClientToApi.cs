@@ -94,9 +94,10 @@ public class ClientToApi : IClientToApi
       return true;
    }
 
+   /// <summary>Un message avec un titre s'affiche en modale, sans titre en bandeau (toast).</summary>
    public void ShowModal(ApiMsg msg)
    {
-      GlobalModal.Show(ModalClass.ApiDisplayType.Modal, msg);
+      GlobalModal.Show(string.IsNullOrEmpty(msg.Title) ? ModalClass.ApiDisplayType.Toast : ModalClass.ApiDisplayType.Modal, msg);
       OnChange?.Invoke();
    }
 }

@@ -26,6 +26,6 @@ public interface IClientToApi
    /// <summary>Affiche l'erreur de l'appel dans la modale globale ; vrai s'il y a eu une erreur.</summary>
    bool ShowPopupError<T>(ApiResult<T> apiResult);
 
-   /// <summary>Affiche un message dans la modale globale.</summary>
+   /// <summary>Affiche un message : en modale s'il a un titre, sinon en bandeau (toast).</summary>
    void ShowModal(ApiMsg msg);
 }

@@ -37,6 +37,18 @@ public class LayoutTests : MaliceTestContext
    }
 
    [Fact]
+   public void MessageWithoutTitle_ShowsAsToast()
+   {
+      var cut = RenderLayout();
+      cut.WaitForAssertion(() => Assert.NotNull(cut.Find("#page")));
+
+      cut.InvokeAsync(() => Services.GetRequiredService<IClientToApi>().ShowModal(new ApiMsg(WebColor.Success, "Enregistré.", "", "")));
+
+      cut.WaitForAssertion(() => Assert.Equal("Enregistré.", cut.Find(".alert-success").TextContent.Trim()));
+      Assert.Empty(cut.FindAll(".modal"));
+   }
+
+   [Fact]
    public void ApiError_ShowsInGlobalModal()
    {
       var api = Services.GetRequiredService<IClientToApi>();
