@@ -39,6 +39,7 @@ public static class MaliceApiServer
       SessionStore session = new(dataDir);
       MapLogin(app.MapGroup("/Area0_TechAndLite/login"), session);
       MapMonEnfant(app.MapGroup("/OwnerService/monenfant"), new MonEnfantStore(dataDir, session));
+      MapHoliday(app.MapGroup("/OwnerService/holiday"), new HolidayStore(dataDir));
       AddressStore addresses = new(dataDir);
       app.MapGet("/search", (string q, int? limit, string type) => addresses.Search(q, limit ?? 5, type));
       return app;
@@ -68,6 +69,14 @@ public static class MaliceApiServer
       monEnfant.MapPost("/setparams", (ParamsBody b) => store.SetParams(b.SiteId, b.Mode, b.Am, b.Pm));
       monEnfant.MapGet("/dispos", (int site) => store.Dispos(site));
       monEnfant.MapPost("/transmit", (int site) => store.Transmit(site));
+   }
+
+   private static void MapHoliday(RouteGroupBuilder holiday, HolidayStore store)
+   {
+      holiday.MapGet("/holidayadjustactivities__getsites", () => store.Sites());
+      holiday.MapGet("/holidayadjustactivities__getlist", (string begindate, string enddate, int site) => store.List(begindate, enddate, site));
+      holiday.MapPost("/holiday_adjustactivities_adjust", (string begindate, string enddate, int site, HolidayStore.ChangeBody[] changes) =>
+         store.Adjust(begindate, enddate, site, changes));
    }
 
    #endregion
