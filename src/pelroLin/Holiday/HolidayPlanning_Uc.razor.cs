@@ -6,7 +6,7 @@ using System;
 using System.Threading.Tasks;
 using wMalice_Components;
 using wPostGet_All;
-using static AmiLite.Enums;
+using AmiLite.Enums;
 using static wPostGet_All.BookingHolidayJson;
 using static wPostGet_All.ConversionExtClone;
 
@@ -29,7 +29,7 @@ public partial class HolidayPlanning_Uc : ComponentBase
    BookingHolidayActivityJson selectedActivity = null;
    BookingHolidayActivityJson selectedActivityForCopyPaste = null;
    BookingHolidayRowJson selectedRow = null;
-   DaySlotsEnum[] DaySlotsEnumTab;
+   DaySlotsEnum[] DaySlotsEnumTab = { DaySlotsEnum.Matin, DaySlotsEnum.Midi, DaySlotsEnum.AutreApresMidi };
    public class HolidayDayEventArgs
    {
       public DateTime DDay { get; set; }
@@ -44,7 +44,7 @@ public partial class HolidayPlanning_Uc : ComponentBase
       DayIcons = 4,
       DayFutureOption = 5,
    }
-   int offset;  //Le 1 supplémentaire de la première col
+   int offset = 2;  //Le 1 supplémentaire de la première col
    bool ShowModalSoon = false;
    bool ShowModalFoodNo = false;
    bool ShowModalActivity = false;
