@@ -8,6 +8,14 @@ public class APIJson
    /// <summary>Appellation de l'enfant chez ce client ("enfant", "bébé"...).</summary>
    public string ChildTitle { get; set; }
 
+   /// <summary>L'appellation avec son article ("l'enfant", "le bébé"), avec une majuscule en début de phrase si upper.</summary>
+   public string ChildTitle_lela(bool upper = false)
+   {
+      string title = ChildTitle ?? "";
+      string lela = ("aeéèêiouyh".Contains(char.ToLower(title.FirstOrDefault(' '))) ? "l'" : "le ") + title;
+      return upper ? char.ToUpper(lela[0]) + lela[1..] : lela;
+   }
+
    /// <summary>Adresse des ressources propres au client (feuilles de style...).</summary>
    public string CustResourcesUrl { get; set; }
 

@@ -21,8 +21,6 @@ using wMalice_Components.Radios;
 using wMalice_Components.Selects;
 using wMalice_Components.Step;
 using wMalice_Components;
-using wMalice_Components.Checkboxs;
-using wMalice_Components.Radios;
 using wPostGet_All;
 
 namespace pelroLin.Files;
@@ -223,7 +221,7 @@ public class FamilyDocuments_Import : ComponentBase
             }
             CurrentFile.EntityFor = 0;
             {
-               view.Step = StepEnum.AllowedSites; break;
+               view.Step = AllowedSitesNedded() ? StepEnum.AllowedSites : StepEnum.FileUpload; break;
             }
          case StepEnum.NeededFileType:
             view.Step = AllowedSitesNedded() ? StepEnum.AllowedSites : StepEnum.FileUpload; break;
