@@ -44,6 +44,7 @@ public class MonEnfantTests : MaliceTestContext
 
       ClickMenu("Petits Loups", "Configuration");
       cut.Find("select").Change("fix");
+      cut.WaitForAssertion(() => Assert.Equal(15, cut.FindAll("select").Count));
       cut.FindAll("select")[1].Change("_3");   // lundi matin
       cut.FindAll("select")[14].Change("_2");  // dimanche après-midi
       ClickButton("Confirmer");
