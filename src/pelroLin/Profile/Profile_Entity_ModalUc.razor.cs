@@ -63,7 +63,7 @@ namespace pelroLin.Profile
         #region Event ********************************************************
         async Task onSubmit()
         {
-            if(Model.FromFranceConnect==NonOui.Non && Model.Birthname.Trim() == Model.Name)
+            if(Model.FromFranceConnect==NonOui.Non && Model.Birthname?.Trim() == Model.Name)
             {
                 Model.Birthname = ""; 
             }
