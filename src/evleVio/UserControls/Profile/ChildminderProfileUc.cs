@@ -7,10 +7,10 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Linq.Expressions;
 using System.Net.Http.Json;
-using evleVio_Components;
-using evleVio_Components.Binding;
-using evleVio_Components.Cards;
-using evleVio_Code;
+using wMalice_Components;
+using wMalice_Components.Binding;
+using wMalice_Components.Cards;
+using wMalice_Code;
 using wPostGet_All;
 
 namespace pelroLin.Profile;
@@ -18,7 +18,7 @@ namespace pelroLin.Profile;
 public class ChildminderProfileUc : ComponentBase
 {
    [Inject] private IClientToApiUser wUser { get; set; } = null!;
-   [Inject] private IevleVioMemoryService wMemory { get; set; } = null!;
+   [Inject] private IwMaliceMemoryService wMemory { get; set; } = null!;
    [Inject] private HttpClient _http { get; set; } = null!;
 
    [Parameter] public bool Manager { get; set; }
