@@ -8,6 +8,14 @@ public class APIJson
    /// <summary>Appellation de l'enfant chez ce client ("enfant", "bébé"...).</summary>
    public string ChildTitle { get; set; }
 
+   /// <summary>L'appellation avec son article ("l'enfant", "le bébé") ; maj : première lettre en capitale.</summary>
+   public string ChildTitle_lela(bool maj = false)
+   {
+      string title = (ChildTitle ?? "").Trim();
+      string s = (title.Length > 0 && "aeiouyhéèêàâîôû".Contains(char.ToLower(title[0])) ? "l'" : "le ") + title;
+      return maj ? char.ToUpper(s[0]) + s[1..] : s;
+   }
+
    /// <summary>Adresse des ressources propres au client (feuilles de style...).</summary>
    public string CustResourcesUrl { get; set; }
 
