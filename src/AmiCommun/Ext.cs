@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Reflection;
+using AmiLite.Enums;
 
 namespace AmiCommun;
 
@@ -14,4 +15,10 @@ public static class Ext
       string name = value.ToString();
       return value.GetType().GetField(name)?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? name;
    }
+
+   /// <summary>Oui : vrai.</summary>
+   public static bool ToBool(this NonOui value) => value == NonOui.Oui;
+
+   /// <summary>Vrai : Oui.</summary>
+   public static NonOui ToNonOui(this bool value) => value ? NonOui.Oui : NonOui.Non;
 }

@@ -8,12 +8,12 @@ public class APIJson
    /// <summary>Appellation de l'enfant chez ce client ("enfant", "bébé"...).</summary>
    public string ChildTitle { get; set; }
 
-   /// <summary>L'appellation avec son article ("l'enfant", "le bébé") ; maj : première lettre en capitale.</summary>
-   public string ChildTitle_lela(bool maj = false)
+   /// <summary>L'appellation avec son article ("l'enfant", "le bébé"), avec une majuscule en début de phrase si upper.</summary>
+   public string ChildTitle_lela(bool upper = false)
    {
-      string title = (ChildTitle ?? "").Trim();
-      string s = (title.Length > 0 && "aeiouyhéèêàâîôû".Contains(char.ToLower(title[0])) ? "l'" : "le ") + title;
-      return maj ? char.ToUpper(s[0]) + s[1..] : s;
+      string title = ChildTitle ?? "";
+      string lela = ("aeéèêiouyh".Contains(char.ToLower(title.FirstOrDefault(' '))) ? "l'" : "le ") + title;
+      return upper ? char.ToUpper(lela[0]) + lela[1..] : lela;
    }
 
    /// <summary>Adresse des ressources propres au client (feuilles de style...).</summary>
@@ -28,4 +28,7 @@ public class APIJson
       string url = CustResourcesUrl?.TrimEnd('/') + "/" + relPath.TrimStart('/');
       return appendVersion && !string.IsNullOrEmpty(Version) ? url + "?v=" + Uri.EscapeDataString(Version) : url;
    }
+
+   /// <summary>L'appellation avec une majuscule ("Enfant").</summary>
+   public string ChildTitle_Maj() => string.IsNullOrEmpty(ChildTitle) ? "" : char.ToUpper(ChildTitle[0]) + ChildTitle[1..];
 }
