@@ -161,7 +161,7 @@ namespace pelroLin.Profile
 
             if (SchoolGroups_Show.Length == 0)
             {
-                view.schoolGroupName = view.schoolGroupName.TrimEnd(';');
+                view.schoolGroupName = view.schoolGroupName.TrimEnd(' ', '>');
                 view.SchoolClone.School = found.Id;
                 view.Step = StepEnum.schoolsSummary;
             }
@@ -170,9 +170,9 @@ namespace pelroLin.Profile
         {
             if (view.groupsIds_Selected.Count > 0)
             {
-                var v = view.schoolGroupName.TrimEnd(';').Split(';').ToList();
+                var v = view.schoolGroupName.TrimEnd(' ', '>').Split(" > ").ToList();
                 v[v.Count - 1] = "";
-                view.schoolGroupName = string.Join(';', v.ToArray());
+                view.schoolGroupName = string.Join(" > ", v.ToArray());
 
                 view.groupsIds_Selected.RemoveAt(view.groupsIds_Selected.Count - 1);
 
