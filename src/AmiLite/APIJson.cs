@@ -28,4 +28,7 @@ public class APIJson
       string url = CustResourcesUrl?.TrimEnd('/') + "/" + relPath.TrimStart('/');
       return appendVersion && !string.IsNullOrEmpty(Version) ? url + "?v=" + Uri.EscapeDataString(Version) : url;
    }
+
+   /// <summary>L'appellation avec une majuscule ("Enfant").</summary>
+   public string ChildTitle_Maj() => string.IsNullOrEmpty(ChildTitle) ? "" : char.ToUpper(ChildTitle[0]) + ChildTitle[1..];
 }
