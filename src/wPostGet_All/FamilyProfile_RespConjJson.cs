@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using AmiCommun;
 using AmiLite.Enums;
 
@@ -25,7 +26,10 @@ public class FamilyProfile_RespConjJson
    public string Town { get; set; }
    /// <summary>Le login du responsable.</summary>
    public string Mail { get; set; }
-   public string PhoneStr { get; set; }
+   public string Phone { get; set; }
+   /// <summary>Le téléphone 1 tel que le formulaire le saisit : la même valeur que Phone.</summary>
+   [JsonIgnore]
+   public string PhoneStr { get => Phone; set => Phone = value; }
    public string Phone2Str { get; set; }
    public string PhoneProStr { get; set; }
    public CatSocPro CatSocPro { get; set; }

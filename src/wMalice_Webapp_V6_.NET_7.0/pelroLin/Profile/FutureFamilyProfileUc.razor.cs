@@ -4,12 +4,9 @@ using AmiCommun;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using wMalice_Code;
-using wMalice_Components.Alerts;
 using wMalice_Components.Cards;
-using wMalice_Components.Datas;
 using wPostGet_All;
 using wMalice_Components;
-using wMalice_Components.TextBoxes;
 using AmiLite.HtmlOptions;
 using wPostGet_Manager;
 
@@ -125,7 +122,7 @@ public partial class FutureFamilyProfileUc
 
    private void AddConjoint()
    {
-      FamilyProfile.Entities.Add(new FamilyProfile_RespConjJson() { Role = ForWho.S });
+      FamilyProfile.Entities.Add(new FamilyProfile_RespConjJson() { Role = ForWho.Conjoint });
    }
 
    private void RemoveConjoint()
