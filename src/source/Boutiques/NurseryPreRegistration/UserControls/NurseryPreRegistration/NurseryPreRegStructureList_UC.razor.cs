@@ -6,7 +6,6 @@ using MaliceLite;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using wMalice_Components.ListGroups;
-using pelroLin;
 using wPostGet_All;
 
 namespace pelroLin.NurseryPreReg;
