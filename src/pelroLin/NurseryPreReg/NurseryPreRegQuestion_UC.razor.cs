@@ -1,31 +1,19 @@
 using AmiLite;
 using AmiLite.Enums;
-using AmiLite.Extensions;
 using AmiLite.HtmlOptions;
-using AmiLite.SharedMgrUsr;
-using AmiLite.SharedMgrUsr.PreRegSpec;
-using AmiLite.UserIdentityNs;
-using AmiLite.UserIdentityNs.Extensions;
 using AmiCommun;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using MaliceLite;
-using MaliceLite.Extensions;
-using wMalice_Code;
 using wPostGet_All;
-using wPostGet_Manager;
-using wMalice_Components.Banners;
 using wMalice_Components.Binding;
 using wMalice_Components.Checkboxs;
-using wMalice_Components.Inputs;
 using wMalice_Components.ListGroups;
-using wMalice_Components.Modals;
 using wMalice_Components.Radios;
 using wMalice_Components.Selects;
 using wMalice_Components;
 using static MaliceLite.NurseryPreRegItem;
 using System.Net.Http.Json;
-using AmiLite.Identity;
 using System.Text.Json;
 
 namespace pelroLin.NurseryPreReg
