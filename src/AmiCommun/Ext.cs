@@ -14,4 +14,7 @@ public static class Ext
       string name = value.ToString();
       return value.GetType().GetField(name)?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? name;
    }
+
+   /// <summary>Les lignes du texte (fins de ligne CRLF ou LF).</summary>
+   public static IEnumerable<string> SplitLines(this string text) => text.Split(["\r\n", "\n"], StringSplitOptions.None);
 }

@@ -46,6 +46,7 @@ namespace pelroLin.NurseryPreReg
 
       void Edit(NurseryPreRegItem.NurseryPreRegItem_Key value)
       {
+         StateHasChanged(); // les lignes appellent Edit par un délégué onclick dont la cible n'est pas ce composant : il ne se redessinerait pas
          Value_Clone = Value.Clone();
          AssMat_No0_Yes1_OnlyAssMat2 = StructuresAll.Where(x => x.Assmat == NonOui.Oui && Value_Clone.SelectedStructures.Contains(x.Id)).Any() ? ( Value_Clone.SelectedStructures.Count == 1 ? 2 : 1) : 0;
 
