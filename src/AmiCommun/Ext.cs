@@ -21,4 +21,7 @@ public static class Ext
 
    /// <summary>Vrai : Oui.</summary>
    public static NonOui ToNonOui(this bool value) => value ? NonOui.Oui : NonOui.Non;
+
+   /// <summary>Les lignes du texte (fins de ligne CRLF ou LF).</summary>
+   public static IEnumerable<string> SplitLines(this string text) => text.Split(["\r\n", "\n"], StringSplitOptions.None);
 }

@@ -1,7 +1,7 @@
 namespace AmiLite;
 
 /// <summary>
-/// Un libellé et un nombre (nom d'un fichier modèle, question et ses points...).
+/// Un libellé et un nombre (question spécifique du manager : son libellé et ses points ; fichier modèle : son nom).
 /// </summary>
 public class Base_StrInt
 {
