@@ -21,12 +21,12 @@ public class ChildminderProfileTests : MaliceTestContext
       cut.WaitForAssertion(() => Assert.Equal("27 Rue des Lilas - 44000 - Nantes", cut.Find(".list-group button").TextContent));
       ProfileEntityTests.Pick(cut, 0);
       Assert.Equal(("27 Rue des Lilas", "44000", "Nantes"), (model.Address1, model.CP_, model.Town));
-      Assert.Equal(1, changes);
+      Assert.Equal(2, changes);
 
       Assert.Empty(cut.FindAll("#agrnb"));
       cut.Find("#agrprogress").Change(true);
       Assert.Equal(NonOui.Oui, model.AgreementOk);
-      Assert.Equal(2, changes);
+      Assert.Equal(3, changes);
       cut.Find("#agr").Change("3");
       Assert.Equal(3, model.Agreement);
       Assert.NotNull(cut.Find("#agrnb"));

@@ -8,15 +8,16 @@ public class MonEnfantTests : MaliceTestContext
 {
    private IRenderedComponent<MonEnfant__List> cut;
 
-   private void ClickButton(string text) => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click();
+   private void ClickButton(string text) => cut.InvokeAsync(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click()).Wait();
 
-   private void ClickMenu(string siteName, string entry) =>
+   private void ClickMenu(string siteName, string entry) => cut.InvokeAsync(() =>
       cut.FindAll(".list-group > li").First(li => li.TextContent.Contains(siteName))
-         .QuerySelectorAll("li").First(m => m.TextContent.Contains(entry)).Click();
+         .QuerySelectorAll("li").First(m => m.TextContent.Contains(entry)).Click()).Wait();
 
    private void LinkSite(string siteName, string login, string password)
    {
       ClickMenu(siteName, "Modifier mon Login / Pass");
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count));
       cut.FindAll("input")[0].Input(login);
       cut.FindAll("input")[1].Input(password);
       ClickButton("Connexion");
@@ -67,7 +68,7 @@ public class MonEnfantTests : MaliceTestContext
 
       LinkSite("Petits Loups", "loups@monenfant.test", "mauvais");
 
-      cut.WaitForAssertion(() => JSInterop.VerifyInvoke("alert").Arguments.Contains("Aucune structure trouvée avec cet identifiant et ce mot de passe"));
+      cut.WaitForAssertion(() => Assert.Equal("Aucune structure trouvée avec cet identifiant et ce mot de passe", JSInterop.VerifyInvoke("alert").Arguments[0]));
       Assert.DoesNotContain("Sélectionnez la structure monenfant.fr", cut.Markup);
    }
 

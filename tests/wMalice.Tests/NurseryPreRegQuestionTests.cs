@@ -29,7 +29,7 @@ public class NurseryPreRegQuestionTests : MaliceTestContext
       Assert.Empty(cut.FindAll(".list-group button"));
       cut.Find("input").Input("Tou");
       cut.WaitForAssertion(() => Assert.Equal(["TOULOUSE (31000)", "TOURS (37000)"], cut.FindAll(".list-group button").Select(b => b.TextContent).Order()));
-      cut.FindAll(".list-group button").First(b => b.TextContent == "TOULOUSE (31000)").Click();
+      cut.InvokeAsync(() => cut.FindAll(".list-group button").First(b => b.TextContent == "TOULOUSE (31000)").Click()).Wait();
 
       cut.WaitForAssertion(() => Assert.Equal(("31555", "TOULOUSE (31000)"), (Value.RespWorkTown, Value.RespWorkTownStr)));
       Assert.Empty(cut.FindAll(".list-group button"));
