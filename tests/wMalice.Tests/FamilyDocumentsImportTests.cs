@@ -30,7 +30,6 @@ public class FamilyDocumentsImportTests : MaliceTestContext
    private void Check(string label) =>
       cut.FindAll(".form-check").First(d => d.TextContent.Trim() == label).QuerySelector("input").Change(true);
 
-   private void ClickButton(string text) => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click();
 
    private string ActiveStep => cut.Find(".nav-link.active").TextContent;
 
@@ -43,16 +42,16 @@ public class FamilyDocumentsImportTests : MaliceTestContext
       Show(new EntityFileJson(), 2);
 
       Check("Certificat médical");
-      ClickButton("Suivant");
+      ClickButton(cut, "Suivant");
       Assert.Contains("Pour quel enfant ?", cut.Markup);
       Check("Léa");
-      ClickButton("Suivant");
+      ClickButton(cut, "Suivant");
       cut.Find(".fa-info-circle").Click();
       Assert.Contains("une fiche de restauration ne sera partagée qu'avec les structures où l'enfant est susceptible de manger", cut.Markup);
       cut.Find(".modal-body button").Click();
       Assert.Empty(cut.FindAll(".modal"));
       Check("Halte-garderie Les Loupiots");
-      ClickButton("Suivant");
+      ClickButton(cut, "Suivant");
       Upload("certificat.pdf");
       cut.WaitForAssertion(() => Assert.Equal("Validation", ActiveStep));
       cut.FindAll("input")[1].Change("Recto");
@@ -81,14 +80,14 @@ public class FamilyDocumentsImportTests : MaliceTestContext
       });
 
       Assert.Contains("Déposer un fichier requis (1)", cut.Markup);
-      ClickButton("Suivant");
+      ClickButton(cut, "Suivant");
       Check("Dossier de Tom");
       Assert.Equal(FilesType.DossierPreInscriptionCreche, asked);
       var model = new Base_StrInt { Str = "dossier_creche.pdf" };
       cut.Render(p => p.Add(x => x.FileModels, new[] { model }));
-      ClickButton("Suivant");
+      ClickButton(cut, "Suivant");
       Assert.Equal("Import", ActiveStep);
-      ClickButton("dossier_creche.pdf");
+      ClickButton(cut, "dossier_creche.pdf");
       Assert.Same(model, downloaded);
       cut.Find("a.text-primary").Click();
       Assert.Contains("Fichier format papier détenu par la structure", cut.Markup);
@@ -112,7 +111,7 @@ public class FamilyDocumentsImportTests : MaliceTestContext
       var forward = new List<string>();
       while (ActiveStep != "Import")
       {
-         ClickButton("Suivant");
+         ClickButton(cut, "Suivant");
          forward.Add(ActiveStep);
       }
       Assert.Equal(steps, string.Join(",", forward));
@@ -123,7 +122,7 @@ public class FamilyDocumentsImportTests : MaliceTestContext
       var back = new List<string>();
       while (ActiveStep != "Type de document")
       {
-         ClickButton("Précédent");
+         ClickButton(cut, "Précédent");
          back.Add(ActiveStep);
       }
       forward.Reverse();

@@ -27,9 +27,6 @@ public class FutureFamilyProfileTests : MaliceTestContext
          .Add(c => c.OnProfileChanged, () => changes++));
    }
 
-   private void ClickButton(IRenderedComponent<FutureFamilyProfileUc> cut, string text) =>
-      cut.InvokeAsync(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click()).Wait();
-
    [Fact]
    public void AddConjoint_CopiesAddress_AddChildAndContact_FieldChangeIsReported()
    {

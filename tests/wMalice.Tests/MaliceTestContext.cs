@@ -3,6 +3,7 @@ using Bunit;
 using MaliceApi;
 using MaliceLite;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using pelroLin;
@@ -41,6 +42,10 @@ public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
       await Services.GetRequiredService<IwMaliceMemoryService>().ApiParamsGetAsync();
       await Services.GetRequiredService<IClientToApiUser>().UserGetAsync();
    }
+
+   /// <summary>Clique le bouton de ce texte, trouvé et cliqué d'un seul pas (aucun rendu entre les deux).</summary>
+   protected static void ClickButton<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+      cut.InvokeAsync(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click()).Wait();
 
    /// <summary>Ce qui se passe sur le serveur avant le démarrage de l'application.</summary>
    protected virtual Task BeforeStartAsync() => Task.CompletedTask;

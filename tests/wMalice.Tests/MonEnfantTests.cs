@@ -8,7 +8,6 @@ public class MonEnfantTests : MaliceTestContext
 {
    private IRenderedComponent<MonEnfant__List> cut;
 
-   private void ClickButton(string text) => cut.InvokeAsync(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click()).Wait();
 
    private void ClickMenu(string siteName, string entry) => cut.InvokeAsync(() =>
       cut.FindAll(".list-group > li").First(li => li.TextContent.Contains(siteName))
@@ -20,7 +19,7 @@ public class MonEnfantTests : MaliceTestContext
       cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count));
       cut.FindAll("input")[0].Input(login);
       cut.FindAll("input")[1].Input(password);
-      ClickButton("Connexion");
+      ClickButton(cut, "Connexion");
    }
 
    [Fact]
@@ -40,7 +39,7 @@ public class MonEnfantTests : MaliceTestContext
       LinkSite("Petits Loups", "loups@monenfant.test", "Loups-2025");
       cut.WaitForAssertion(() => Assert.Contains("Sélectionnez la structure monenfant.fr", cut.Markup));
       cut.FindAll(".dropdown_menu button").First(b => b.TextContent == "Halte-garderie Les Loupiots").Click();
-      ClickButton("Confirmer");
+      ClickButton(cut, "Confirmer");
       Assert.Contains("Compte loups@monenfant.test - structure S-2003 - Transmission à néant", cut.Markup);
 
       ClickMenu("Petits Loups", "Configuration");
@@ -48,9 +47,9 @@ public class MonEnfantTests : MaliceTestContext
       cut.WaitForAssertion(() => Assert.Equal(15, cut.FindAll("select").Count));
       cut.FindAll("select")[1].Change("_3");   // lundi matin
       cut.FindAll("select")[14].Change("_2");  // dimanche après-midi
-      ClickButton("Confirmer");
+      ClickButton(cut, "Confirmer");
       ClickMenu("Petits Loups", "Transmettre maintenant");
-      ClickButton("Forcer la transmission");
+      ClickButton(cut, "Forcer la transmission");
 
       cut.WaitForAssertion(() => Assert.Equal(28, cut.FindAll("table tr").Count - 1));
       foreach (var row in cut.FindAll("table tr").Skip(1))
@@ -77,9 +76,9 @@ public class MonEnfantTests : MaliceTestContext
    {
       cut = Render<MonEnfant__List>();
       ClickMenu("Lutins", "Transmettre maintenant");
-      ClickButton("Forcer la transmission");
+      ClickButton(cut, "Forcer la transmission");
       cut.WaitForAssertion(() => Assert.Equal(29, cut.FindAll("table tr").Count));
-      ClickButton("Fermer");
+      ClickButton(cut, "Fermer");
       cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".modal")));
 
       cut.FindAll(".list-group > li").First(li => li.TextContent.Contains("Lutins")).Click();
