@@ -20,6 +20,9 @@ public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
    protected WebApplication Server;
    protected string ServerUrl;
 
+   /// <summary>Le premier appel au serveur local peut dépasser la seconde d'attente par défaut sur une machine chargée.</summary>
+   static MaliceTestContext() => DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+
    public async Task InitializeAsync()
    {
       Server = MaliceApiServer.Create("http://127.0.0.1:0");
