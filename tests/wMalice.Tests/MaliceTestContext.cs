@@ -1,19 +1,16 @@
-using AmiLite;
 using Bunit;
 using MaliceApi;
-using MaliceLite;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using pelroLin;
-using wMalice_Code;
 using Xunit;
 
 namespace wMalice.Tests;
 
 /// <summary>
-/// Un contexte bUnit avec les services de l'application, enregistrés comme dans Program.cs, reliés au serveur de remplacement lancé sur un port local.
+/// Un contexte bUnit avec les services de l'application, enregistrés par MaliceServices comme dans Program.cs, reliés au serveur de remplacement lancé sur un port local.
 /// </summary>
 public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
 {
@@ -34,16 +31,10 @@ public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
          ["AddressApiUrl"] = ServerUrl + "/",
       }).Build();
       Services.AddSingleton<IConfiguration>(config);
-      Services.AddScoped(sp => new HttpClient(new AddressApiHandler(config["AddressApiUrl"]) { InnerHandler = new HttpClientHandler() }));
-      Services.AddScoped<IClientToApi, ClientToApi>();
-      Services.AddScoped<ClientToApiUser>();
-      Services.AddScoped<IClientToApiUser>(sp => sp.GetRequiredService<ClientToApiUser>());
-      Services.AddScoped<IwMaliceMemoryService, wMaliceMemoryService>();
-      Services.AddScoped<MonEnfant_FormViewBag>();
+      Services.AddMaliceServices(config, ServerUrl);
       JSInterop.Mode = JSRuntimeMode.Loose;
       await BeforeStartAsync();
-      await Services.GetRequiredService<IwMaliceMemoryService>().ApiParamsGetAsync();
-      await Services.GetRequiredService<IClientToApiUser>().UserGetAsync();
+      await Services.LoadSessionAsync();
    }
 
    /// <summary>Clique le bouton de ce texte, trouvé et cliqué d'un seul pas (aucun rendu entre les deux).</summary>
