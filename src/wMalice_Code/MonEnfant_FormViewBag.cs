@@ -21,8 +21,12 @@ public class MonEnfant_FormViewBag
       wUser = user;
    }
 
-   /// <summary>Les sites de l'utilisateur (lu au démarrage de l'application : la tâche est déjà terminée).</summary>
-   public MonEnfant_SiteAndParams_Json[] GetSites() => Sites ??= wUser.UserGetAsync().Result?.MonEnfantSites ?? [];
+   /// <summary>Les sites de l'utilisateur (lu au démarrage de l'application) ; aucun sans session, sans attendre l'API.</summary>
+   public MonEnfant_SiteAndParams_Json[] GetSites()
+   {
+      var user = wUser.UserGetAsync();
+      return Sites ??= user.IsCompletedSuccessfully ? user.Result?.MonEnfantSites ?? [] : [];
+   }
 
    public async Task<DisponibiliteDto[]> GetMonEnfantDispos(int siteId)
    {

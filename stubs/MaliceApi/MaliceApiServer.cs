@@ -37,9 +37,13 @@ public static class MaliceApiServer
          app.UseStaticFiles(new StaticFileOptions { RequestPath = "/custresources", FileProvider = new PhysicalFileProvider(custResources) });
 
       SessionStore session = new(dataDir);
-      MapLogin(app.MapGroup("/Area0_TechAndLite/login"), session);
-      MapMonEnfant(app.MapGroup("/OwnerService/monenfant"), new MonEnfantStore(dataDir, session));
-      MapHoliday(app.MapGroup("/OwnerService/holiday"), new HolidayStore(dataDir));
+      // Une fois la session terminée, chaque appel à l'API Malice répond 401
+      RouteGroupBuilder area0 = app.MapGroup("/Area0_TechAndLite"), ownerService = app.MapGroup("/OwnerService");
+      foreach (RouteGroupBuilder area in new[] { area0, ownerService })
+         area.AddEndpointFilter((ctx, next) => { session.CheckOpen(); return next(ctx); });
+      MapLogin(area0.MapGroup("/login"), session);
+      MapMonEnfant(ownerService.MapGroup("/monenfant"), new MonEnfantStore(dataDir, session));
+      MapHoliday(ownerService.MapGroup("/holiday"), new HolidayStore(dataDir));
       AddressStore addresses = new(dataDir);
       app.MapGet("/search", (string q, int? limit, string type) => addresses.Search(q, limit ?? 5, type));
       return app;

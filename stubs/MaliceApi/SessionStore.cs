@@ -36,14 +36,13 @@ public class SessionStore
 
    public JsonNode User()
    {
-      lock (Sync) { CheckOpen(); return user.DeepClone(); }
+      lock (Sync) return user.DeepClone();
    }
 
    public JsonNode ApiParams(string baseUrl)
    {
       lock (Sync)
       {
-         CheckOpen();
          JsonNode p = apiParams.DeepClone();
          p["custResourcesUrl"] = baseUrl + "/custresources";
          return p;
@@ -55,7 +54,8 @@ public class SessionStore
       lock (Sync) open = false;
    }
 
-   private void CheckOpen()
+   /// <summary>401 une fois la session terminée.</summary>
+   public void CheckOpen()
    {
       if (!open) throw new BadHttpRequestException("Votre session est terminée : veuillez vous reconnecter.", 401);
    }

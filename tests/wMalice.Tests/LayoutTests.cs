@@ -1,8 +1,10 @@
+using AmiLite;
 using AmiLite.HtmlOptions;
 using Bunit;
 using MaliceLite;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using wMalice_Code;
 using pelroLin.Malice;
 using Xunit;
 
@@ -58,6 +60,23 @@ public class LayoutTests : MaliceTestContext
 
       Assert.True(api.ShowPopupError(apiResult));
       cut.WaitForAssertion(() => Assert.Contains("Aucune structure monenfant.fr", cut.Find(".modal").TextContent));
+   }
+
+   [Fact]
+   public void SessionEndedInUse_FromMalice_ContinuerReconnects()
+   {
+      Services.GetRequiredService<IClientToApiUser>().UserGetAsync().Result.FromForm = 1;
+      var nav = Services.GetRequiredService<NavigationManager>();
+      string page = nav.Uri;
+      var cut = RenderLayout();
+      cut.WaitForAssertion(() => Assert.NotNull(cut.Find("#page")));
+      new HttpClient().GetAsync(ServerUrl + "/Area0_TechAndLite/login/logout").Wait();
+
+      cut.InvokeAsync(() => Services.GetRequiredService<MonEnfant_FormViewBag>().GetMonEnfantDispos(101)).Wait();
+      cut.WaitForAssertion(() => Assert.Contains("Vous avez été reconnecté automatiquement depuis Malice.", cut.Markup));
+      ClickButton(cut, "Continuer");
+
+      Assert.Equal(nav.BaseUri + "loginfrommalicedisconnected?url=" + page, nav.Uri);
    }
 }
 
