@@ -71,6 +71,9 @@ public class ProfileChildRegisterNeedTests : MaliceTestContext
       Assert.True(cut.FindAll(".form-check").First(d => d.TextContent.Contains("Poney")).QuerySelector("input").HasAttribute("disabled"));
       Assert.Contains("(1) Plus de poneys", cut.Markup);
       Pick("Accueil de loisirs");
+      Click("Précédent");
+      Assert.DoesNotContain(cut.FindAll("input"), i => i.HasAttribute("checked"));   // chaque niveau s'ouvre sans choix coché
+      Pick("Accueil de loisirs");
       Pick("Vacances");
       Pick("Toussaint");
 

@@ -591,6 +591,7 @@ public class FamilyDocuments_Import : ComponentBase
                   label.OpenElement(1, "i");
                   label.AddAttribute(2, "class", "fas fa-info-circle text-info cursor-pointer ms-1");
                   label.AddAttribute(3, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => view.displayModalInfo = true));
+                  label.AddEventPreventDefaultAttribute(4, "onclick", true);
                   label.CloseElement();
                }));
                checkbox.AddAttribute(3, "TooltipContent", (RenderFragment) (tooltip =>
