@@ -59,3 +59,35 @@ public class HolidayAdjustActivityTests : MaliceTestContext
       Assert.DoesNotContain("La liste est vide.", cut.Markup);
    }
 }
+
+public class HolidayAdjustActivityNoSiteTests : MaliceTestContext
+{
+   /// <summary>Les données du serveur, sans aucun site.</summary>
+   protected override string DataDir
+   {
+      get
+      {
+         string dir = Directory.CreateTempSubdirectory().FullName;
+         foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+         File.WriteAllText(Path.Combine(dir, "holiday.json"), """{ "sites": [], "changes": [] }""");
+         return dir;
+      }
+   }
+
+   [Fact]
+   public void NoSite_SearchShowsTheApiError()
+   {
+      var cut = Render<_MaliceNoLayout>(p => p.Add(l => l.Body, (RenderFragment)(b =>
+      {
+         b.OpenComponent<HolidayAdjustActivity>(0);
+         b.CloseComponent();
+      })));
+      cut.WaitForAssertion(() => Assert.Contains("(Sélectionner...)", cut.Find(".dropdown-toggle").TextContent));
+
+      ClickButton(cut, "Chercher");
+
+      cut.WaitForAssertion(() => Assert.Contains("Le site 0 est inconnu.", cut.Find(".modal").TextContent));
+      Assert.Empty(cut.FindAll(".list-group-item"));
+   }
+}

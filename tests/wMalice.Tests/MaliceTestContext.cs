@@ -22,7 +22,7 @@ public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
 
    public async Task InitializeAsync()
    {
-      Server = MaliceApiServer.Create("http://127.0.0.1:0");
+      Server = MaliceApiServer.Create("http://127.0.0.1:0", DataDir);
       await Server.StartAsync();
       ServerUrl = Server.Urls.First();
       var config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
@@ -40,6 +40,9 @@ public abstract class MaliceTestContext : BunitContext, IAsyncLifetime
    /// <summary>Clique le bouton de ce texte, trouvé et cliqué d'un seul pas (aucun rendu entre les deux).</summary>
    protected static void ClickButton<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
       cut.InvokeAsync(() => cut.FindAll("button").First(b => b.TextContent.Trim() == text).Click()).Wait();
+
+   /// <summary>Le dossier des données du serveur local ; null : celui du serveur.</summary>
+   protected virtual string DataDir => null;
 
    /// <summary>Ce qui se passe sur le serveur avant le démarrage de l'application.</summary>
    protected virtual Task BeforeStartAsync() => Task.CompletedTask;

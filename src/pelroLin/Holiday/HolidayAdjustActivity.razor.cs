@@ -65,7 +65,7 @@ public class HolidayAdjustActivity : ComponentBase
       StateHasChanged();
 
       var apiResult = await Api.Get<List<ActivityChangeJson>>(ClientToApi.Area.OwnerService,
-                        $"holidayadjustactivities__getlist?begindate={view.BeginDate.ToString("yyyyMMdd")}&enddate={view.EndDate.ToString("yyyyMMdd")}&site={view.SelectedSite.Id}",
+                        $"holidayadjustactivities__getlist?begindate={view.BeginDate.ToString("yyyyMMdd")}&enddate={view.EndDate.ToString("yyyyMMdd")}&site={view.SelectedSite?.Id ?? 0}",
                         targetUrl: "holiday", isArray: true
                       );
 
@@ -115,15 +115,15 @@ public class HolidayAdjustActivity : ComponentBase
    public async Task ButtonResolve_Click()
    {
       var apiResult = await Api.Post<List<ActivityChangeJson>>(ClientToApi.Area.OwnerService,
-                              $"holiday_adjustactivities_adjust?begindate={view.BeginDate.ToString("yyyyMMdd")}&enddate={view.EndDate.ToString("yyyyMMdd")}&site={view.SelectedSite.Id}",
+                              $"holiday_adjustactivities_adjust?begindate={view.BeginDate.ToString("yyyyMMdd")}&enddate={view.EndDate.ToString("yyyyMMdd")}&site={view.SelectedSite?.Id ?? 0}",
                               "holiday",
                               view.NodeList,
                               true
                         );
 
-      view.NodeList = null;
-
       if (Api.ShowPopupError(apiResult)) return;
+
+      view.NodeList = null;
 
       view.NodeList = apiResult.ObjectResult;
 
