@@ -50,6 +50,10 @@ public class ProfileChildRegisterNeedTests : MaliceTestContext
       Click("Inscrire");
       Pick("Jaurès");
       Assert.Equal(["CE1", "CE2"], cut.FindAll(".form-check").Select(d => d.TextContent.Trim()));   // niveau à un seul choix sauté
+      Pick("CE1");
+      Assert.Equal("Jaurès > Bâtiment A > CE1", cut.Find("span.fw-bold").TextContent);
+      Click("Précédent");
+      Assert.Equal(["CE1", "CE2"], cut.FindAll(".form-check").Select(d => d.TextContent.Trim()));
       Click("Précédent");
       Pick("Jules Ferry");
       Pick("Maternelle");

@@ -156,6 +156,8 @@ namespace pelroLin.Profile
 
             while (SchoolGroups_Show.Length == 1 && SchoolGroups_Show[0].Children != null && SchoolGroups_Show[0].Children.Any())
             {
+                    view.schoolGroupName += SchoolGroups_Show[0].Name + " > ";
+                    view.groupsIds_Selected.Add(SchoolGroups_Show[0].Id);
                     SchoolGroups_Show = SchoolGroups_Show[0].Children.ToArray();
             }
 
@@ -183,6 +185,11 @@ namespace pelroLin.Profile
                     for (int i = 1; i < view.groupsIds_Selected.Count; i++)
                         collectArray = collectArray.Where(x => x.Id == view.groupsIds_Selected[i]).Single().Children.ToArray();
                     SchoolGroups_Show = collectArray;
+                    // niveau à un seul choix, sauté à l'aller : on remonte aussi
+                    if (SchoolGroups_Show.Length == 1 && SchoolGroups_Show[0].Children != null && SchoolGroups_Show[0].Children.Any())
+                    {
+                        SchoolGroups_Back(); return;
+                    }
                 }
                 else 
                     SchoolGroups_Show = NeedsAndSchoolsAll.AvailableSchools;
