@@ -1,5 +1,8 @@
 using AmiLite.Enums;
 using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using pelroLin.Profile;
 using wPostGet_All;
 using Xunit;
@@ -90,5 +93,27 @@ public class ProfileEntityTests : MaliceTestContext
       Assert.Empty(conjoint.EntityErrorList("Conjoint", true, false, false));
       conjoint.Mail = "julie.martin@";
       Assert.Equal(new[] { "Conjoint : Mail invalide" }, conjoint.EntityErrorList("Conjoint", true, false, false));
+   }
+}
+
+public class ProfileEntityAddressErrorTests : MaliceTestContext
+{
+   /// <summary>Le service d'adresses répond par une erreur (ici 404, sans JSON).</summary>
+   protected override Task BeforeStartAsync()
+   {
+      Services.GetRequiredService<IConfiguration>()["AddressApiUrl"] = ServerUrl + "/absent/";
+      return Task.CompletedTask;
+   }
+
+   [Fact]
+   public async Task AddressSearch_ServiceError_ListsNothing_AndKeepsTheForm()
+   {
+      var cut = Render<Profile_Entity_ModalUc>(p => p.Add(m => m.Model, new FamilyProfile_RespConjJson()).Add(m => m.Id, "R").Add(m => m.OnClose, () => { }));
+
+      foreach (int field in new[] { 0, 1, 2 })
+         await cut.FindAll("input[type=search]")[field].InputAsync(new ChangeEventArgs { Value = "12 Rue de la Rép" });
+
+      Assert.Empty(cut.FindAll(".list-group button"));
+      Assert.Equal(3, cut.FindAll("input[type=search]").Count);
    }
 }

@@ -106,7 +106,8 @@ using AmiLite.HtmlOptions;
     {
         if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >= 3)
         {
-            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+            if (!response.IsSuccessStatusCode) return;
 
             var result = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
             ListAddr = result.features.OrderByDescending(p => p.properties.score).Select(x => $"{x.properties.name} - {x.properties.postcode} - {x.properties.city}").Distinct().ToList();
@@ -127,7 +128,8 @@ using AmiLite.HtmlOptions;
     {
         if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >=3)
         {
-            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+            if (!response.IsSuccessStatusCode) return;
 
             var result = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
             ListCP = result.features.OrderByDescending(p => p.properties.score).Select(x => $"{x.properties.city} - {x.properties.postcode}").Distinct().ToList();
@@ -147,7 +149,8 @@ using AmiLite.HtmlOptions;
     {
         if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >= 3)
         {
-            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+            var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+            if (!response.IsSuccessStatusCode) return;
 
             var result = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
             ListTown = result.features.OrderByDescending(p => p.properties.score).Select(x => $"{x.properties.city} - {x.properties.postcode}").Distinct().ToList();

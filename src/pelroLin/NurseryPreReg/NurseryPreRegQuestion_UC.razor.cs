@@ -39,6 +39,7 @@ namespace pelroLin.NurseryPreReg
 
       List<string> AddrListStr = new List<string>();
       List<string[]> AddrList = new List<string[]>();
+      string WorkTownsQuery; // la dernière saisie : une réponse plus ancienne arrivée après elle est ignorée
 
       string[] NeedsHolidaysQuestions = { "- Hors vacances scolaires", "- 1 semaine sur 2 lors des vacances scolaires" };
       List<Base_StrInt> UnselectedManagerQuestions;
@@ -69,10 +70,13 @@ namespace pelroLin.NurseryPreReg
 
       private async Task WorkTownsFill(string value)
       {
+         WorkTownsQuery = value;
          if (value != "" && value.Trim().Length >= 3)
          {
-            HttpResponseMessage r = await Http.GetAsync("https://api-adresse.data.gouv.fr/search/?q=" + value + "&type=municipality&limit=5");
+            HttpResponseMessage r = await Http.GetAsync("https://api-adresse.data.gouv.fr/search/?q=" + Uri.EscapeDataString(value) + "&type=municipality&limit=5");
+            if (!r.IsSuccessStatusCode) return;
             var json = await r.Content.ReadFromJsonAsync<Gouv_Addr>();
+            if (value != WorkTownsQuery) return;
 
             AddrList = json.features.OrderByDescending(x => x.properties.score).Select(x => new[] { x.properties.citycode, x.properties.city.ToUpper() + " (" + x.properties.postcode + ")" }).ToList();
             AddrListStr = AddrList.Select(x => x[1]).ToList();

@@ -53,7 +53,8 @@ public class ChildminderProfileUc : ComponentBase
    {
       if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >= 3)
       {
-         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+         if (!response.IsSuccessStatusCode) return;
          var content = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
          ListAddr = content!.features
             .OrderByDescending(x => x.properties.score)
@@ -81,7 +82,8 @@ public class ChildminderProfileUc : ComponentBase
    {
       if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >= 3)
       {
-         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+         if (!response.IsSuccessStatusCode) return;
          var content = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
          ListCP = content!.features
             .OrderByDescending(x => x.properties.score)
@@ -104,7 +106,8 @@ public class ChildminderProfileUc : ComponentBase
    {
       if (!string.IsNullOrWhiteSpace(value) && value.Trim().Length >= 3)
       {
-         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + value + "&limit=5");
+         var response = await _http.GetAsync("https://api-adresse.data.gouv.fr/search/?q= " + Uri.EscapeDataString(value) + "&limit=5");
+         if (!response.IsSuccessStatusCode) return;
          var content = await response.Content.ReadFromJsonAsync<Gouv_Addr>();
          ListTown = content!.features
             .OrderByDescending(x => x.properties.score)
