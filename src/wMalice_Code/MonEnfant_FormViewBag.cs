@@ -36,8 +36,7 @@ public class MonEnfant_FormViewBag
 
    public async Task<InfosStructureDto[]> GetStructures(string login, string password)
    {
-      var apiResult = await Api.Get<InfosStructureDto[]>(ClientToApi.Area.OwnerService,
-         $"structures?login={Uri.EscapeDataString(login ?? "")}&password={Uri.EscapeDataString(password ?? "")}", "monenfant", true);
+      var apiResult = await Api.Post<InfosStructureDto[]>(ClientToApi.Area.OwnerService, "structures", "monenfant", new { login, password }, true);
       return apiResult.ObjectResult;
    }
 

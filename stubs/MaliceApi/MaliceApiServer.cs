@@ -6,6 +6,8 @@ namespace MaliceApi;
 
 public static class MaliceApiServer
 {
+   public record LoginBody(string Login, string Password);
+
    public record StructureBody(int SiteId, string StructId, string Login, string Password);
 
    public record ParamsBody(int SiteId, int Mode, int[] Am, int[] Pm);
@@ -68,7 +70,7 @@ public static class MaliceApiServer
 
    private static void MapMonEnfant(RouteGroupBuilder monEnfant, MonEnfantStore store)
    {
-      monEnfant.MapGet("/structures", (string login, string password) => store.Structures(login, password));
+      monEnfant.MapPost("/structures", (LoginBody b) => store.Structures(b.Login, b.Password));
       monEnfant.MapPost("/setstructure", (StructureBody b) => store.SetStructure(b.SiteId, b.StructId, b.Login, b.Password));
       monEnfant.MapPost("/setparams", (ParamsBody b) => store.SetParams(b.SiteId, b.Mode, b.Am, b.Pm));
       monEnfant.MapGet("/dispos", (int site) => store.Dispos(site));
