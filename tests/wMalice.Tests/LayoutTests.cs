@@ -76,7 +76,7 @@ public class LayoutTests : MaliceTestContext
       cut.WaitForAssertion(() => Assert.Contains("Vous avez été reconnecté automatiquement depuis Malice.", cut.Markup));
       ClickButton(cut, "Continuer");
 
-      Assert.Equal(nav.BaseUri + "loginfrommalicedisconnected?url=" + page, nav.Uri);
+      Assert.Equal(nav.BaseUri + "loginfrommalicedisconnected?url=" + Uri.EscapeDataString(page), nav.Uri);
    }
 }
 

@@ -70,7 +70,7 @@ public partial class _MaliceNoLayout : _LayoutWithSpinnerApi
    {
       GlobalModal.GlobalModal_Close();
 
-      Nav.NavigateTo("loginfrommalicedisconnected?url=" + Nav.Uri);
+      Nav.NavigateTo("loginfrommalicedisconnected?url=" + Uri.EscapeDataString(Nav.Uri));
    }
 
 
