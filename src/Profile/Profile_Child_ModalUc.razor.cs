@@ -54,7 +54,7 @@ public partial class Profile_Child_ModalUc: ComponentBase {
       PageLoaded = true;
    }
 
-   private async void onSubmit()
+   private async Task onSubmit()
    {
       ShowAlertIfError();
 

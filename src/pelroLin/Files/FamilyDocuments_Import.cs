@@ -186,7 +186,7 @@ public class FamilyDocuments_Import : ComponentBase
             view.Step = CurrentFile.FromFileNeeded ? StepEnum.NeededFileType : StepEnum.FileType; break;
          case StepEnum.AllowedSites:
             {
-               if (EntityForNeeded())
+               if (EntityForNeeded() && !CurrentFile.FromFileNeeded)
                {
                   view.Step = StepEnum.EntityFor; break;
                }
@@ -197,7 +197,7 @@ public class FamilyDocuments_Import : ComponentBase
             {
                view.Step = StepEnum.AllowedSites; break;
             }
-            if (EntityForNeeded())
+            if (EntityForNeeded() && !CurrentFile.FromFileNeeded)
             {
                view.Step = StepEnum.EntityFor; break;
             }

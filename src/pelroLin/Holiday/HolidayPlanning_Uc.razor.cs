@@ -56,7 +56,7 @@ public partial class HolidayPlanning_Uc : ComponentBase
    }
    protected override async Task OnAfterRenderAsync(bool firstRender)
    {
-      if (SelectedDay != default && !IsManager)
+      if (firstRender && SelectedDay != default && !IsManager)
          await JSRuntime.InvokeVoidAsync("scrollToFragment", "sel_hbookuc");
    }
    void DayMenuClick(DateTime dDay, Day_Option option)
@@ -91,9 +91,9 @@ public partial class HolidayPlanning_Uc : ComponentBase
                await OnActivityClick.InvokeAsync(selectedActivity);
             }
          }
+         if (!showDetails)
+            await JSRuntime.InvokeVoidAsync("animateGoToCart", activity.jsId(AboId));
       }
-      if (!showDetails)
-         await JSRuntime.InvokeVoidAsync("animateGoToCart", activity.jsId(AboId));
    }
 
    string StatusClass(BookingHolidayActivityJson activity)

@@ -45,6 +45,13 @@ public partial class Profile_EntityEmail_ModalUc
        base.OnInitialized();
    }
 
+   // ErrorSendingMail arrive du call à son rendu, parfois après la fin de onSendCode : un échec annule alors l'envoi du code
+   protected override void OnParametersSet()
+   {
+      if (ErrorSendingMail)
+         codeSent = false;
+   }
+
    private void CheckMailValid(object sender, FieldChangedEventArgs e)
    {
       if ( ! codeSent)
