@@ -49,7 +49,7 @@ public class FutureFamilyProfileTests : MaliceTestContext
       Assert.Contains("Personnes autorisées", cut.Markup);
 
       changes = 0;
-      cut.FindAll("input").First(i => i.Id == "Profile_EntityConjName").Change("DURAND");
+      cut.InvokeAsync(() => cut.FindAll("input").First(i => i.Id == "Profile_EntityConjName").Change("DURAND")).Wait();
       Assert.Equal("DURAND", profile.Entities[1].Name);
       Assert.Equal(1, changes);
    }
