@@ -123,8 +123,6 @@ public class HolidayAdjustActivity : ComponentBase
 
       if (Api.ShowPopupError(apiResult)) return;
 
-      view.NodeList = null;
-
       view.NodeList = apiResult.ObjectResult;
 
       await FillActivityNodes();

@@ -147,6 +147,10 @@ namespace pelroLin.Profile
             view.Step          = step;
         }
 
+        // un niveau à un seul choix, qui a lui-même des choix : il est sauté, à l'aller comme au retour
+        bool SchoolGroups_SingleWithChilds() =>
+            SchoolGroups_Show.Length == 1 && SchoolGroups_Show[0].Children != null && SchoolGroups_Show[0].Children.Any();
+
         public void SchoolGroups_GetChilds(int parentId)
         {
             var found         = SchoolGroups_Show.Single(x=>x.Id == parentId);
@@ -154,7 +158,7 @@ namespace pelroLin.Profile
             view.groupsIds_Selected.Add(found.Id);
             SchoolGroups_Show = found.Children.ToArray();
 
-            while (SchoolGroups_Show.Length == 1 && SchoolGroups_Show[0].Children != null && SchoolGroups_Show[0].Children.Any())
+            while (SchoolGroups_SingleWithChilds())
             {
                     view.schoolGroupName += SchoolGroups_Show[0].Name + " > ";
                     view.groupsIds_Selected.Add(SchoolGroups_Show[0].Id);
@@ -185,8 +189,7 @@ namespace pelroLin.Profile
                     for (int i = 1; i < view.groupsIds_Selected.Count; i++)
                         collectArray = collectArray.Where(x => x.Id == view.groupsIds_Selected[i]).Single().Children.ToArray();
                     SchoolGroups_Show = collectArray;
-                    // niveau à un seul choix, sauté à l'aller : on remonte aussi
-                    if (SchoolGroups_Show.Length == 1 && SchoolGroups_Show[0].Children != null && SchoolGroups_Show[0].Children.Any())
+                    if (SchoolGroups_SingleWithChilds())
                     {
                         SchoolGroups_Back(); return;
                     }
