@@ -29,8 +29,8 @@ namespace pelroLin.Profile
       private void ValidSubmit()
       {
          var selectedOrg = Model.Organisme =="" ? null : Model.SelectedOrg(Organismes);
-         bool isADMiN    = selectedOrg?.Id == 1;
-         ListError = Model.HomeErrorList(isADMiN, true);
+         bool isCaf      = selectedOrg?.Id == 1;
+         ListError = Model.HomeErrorList(isCaf, true);
 
          if (ListError.Any())
          {
@@ -49,8 +49,8 @@ namespace pelroLin.Profile
       protected override void BuildRenderTree(RenderTreeBuilder builder)
       {
          builder.OpenComponent<EditForm>(0);
-         builder.AddAttribute(1, "Model", (object)Model);
-         builder.AddAttribute(2, "OnValidSubmit", (object)EventCallback.Factory.Create<EditContext>(this, ValidSubmit));
+         builder.AddAttribute(1, "Model", Model);
+         builder.AddAttribute(2, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, ValidSubmit));
          builder.AddAttribute(3, "ChildContent", (RenderFragment<EditContext>)(context => form =>
          {
             if (Error)
@@ -59,7 +59,7 @@ namespace pelroLin.Profile
                form.AddAttribute(5, "style", "animation-name: headshake;animation-duration:0.2s;animation-iteration-count:3.5;");
                form.OpenComponent<Alert>(6);
                form.AddAttribute(7, "Title", "Validation Impossible");
-               form.AddAttribute(8, "BGColor", (object)WebColor.Danger);
+               form.AddAttribute(8, "BGColor", WebColor.Danger);
                form.AddAttribute(9, "ChildContent", (RenderFragment)(alert =>
                {
                   alert.OpenElement(10, "div");
@@ -83,8 +83,8 @@ namespace pelroLin.Profile
             }
 
             form.OpenComponent<Profile_HomeUc>(19);
-            form.AddAttribute(20, "Model", (object)Model);
-            form.AddAttribute(21, "Organismes", (object)Organismes);
+            form.AddAttribute(20, "Model", Model);
+            form.AddAttribute(21, "Organismes", Organismes);
             form.CloseComponent();
             form.AddMarkupContent(22, "\r\n   ");
 
@@ -92,10 +92,10 @@ namespace pelroLin.Profile
             form.AddAttribute(24, "class", "mt-3 float-end");
 
             form.OpenComponent<Button>(25);
-            form.AddAttribute(26, "BGColor", (object)WebColor.Secondary);
-            form.AddAttribute(27, "Type", (object)Button.Button_Type.Button);
-            form.AddAttribute(28, "Outline", (object)true);
-            form.AddAttribute(29, "EventCallback", (object)EventCallback.Factory.Create(this, () => OnClose.InvokeAsync()));
+            form.AddAttribute(26, "BGColor", WebColor.Secondary);
+            form.AddAttribute(27, "Type", Button.Button_Type.Button);
+            form.AddAttribute(28, "Outline", true);
+            form.AddAttribute(29, "EventCallback", EventCallback.Factory.Create(this, () => OnClose.InvokeAsync()));
             form.AddAttribute(30, "ChildContent", (RenderFragment)(button =>
             {
                button.AddMarkupContent(31, "<i class=\"fas fa-times me-2\"></i>\r\n         Annuler\r\n      ");
@@ -104,8 +104,8 @@ namespace pelroLin.Profile
             form.AddMarkupContent(32, "\r\n      ");
 
             form.OpenComponent<Button>(33);
-            form.AddAttribute(34, "BGColor", (object)WebColor.Success);
-            form.AddAttribute(35, "Type", (object)Button.Button_Type.Submit);
+            form.AddAttribute(34, "BGColor", WebColor.Success);
+            form.AddAttribute(35, "Type", Button.Button_Type.Submit);
             form.AddAttribute(36, "CustomClass", "me-2");
             form.AddAttribute(37, "ChildContent", (RenderFragment)(button =>
             {
