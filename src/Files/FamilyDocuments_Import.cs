@@ -79,9 +79,9 @@ public class FamilyDocuments_Import : ComponentBase
    private const string PreviousText = "<i class=\"fa fa-chevron-left me-2\"></i>Précédent";
    private const string NextText = "Suivant<i class=\"fa fa-chevron-right ms-2\"></i>";
 
-   private static readonly int[] FamilyFileTypes = { 103, 102, 101 };
-   private static readonly int[] ChildFileTypes = { 4, 5, 3, 6, 1, 12 };
-   private static readonly int[] OnDemandFileTypes = { 143, 104, 144, 145, 146, 147, 148, 149, 151, 152, 11, 7, 99 };
+   private static readonly FilesType[] FamilyFileTypes = { FilesType.AvisImposition, FilesType.AttestationCaf, FilesType.JustificatifDomicile };
+   private static readonly FilesType[] ChildFileTypes = { FilesType.FicheInscription, FilesType.FicheSanitaire, FilesType.CertificatMedical, FilesType.Ordonnance, FilesType.CarnetVaccination, FilesType.JointAutoDecharge };
+   private static readonly FilesType[] OnDemandFileTypes = { FilesType.LivretFamille, FilesType.AttestationAssurance, FilesType.BulletinSalaire, FilesType.AttestationEmployeur, FilesType.AttestationFranceTravail, FilesType.PieceIdentite, FilesType.Rib, FilesType.MandatSepa, FilesType.JugementGarde, FilesType.AutreFamille, FilesType.Pai, FilesType.DossierPreInscriptionCreche, FilesType.AutreEnfant };
 
    //---------------------Méthodes-----------------------
 
@@ -247,7 +247,7 @@ public class FamilyDocuments_Import : ComponentBase
                      ent = " " + ent;
                   }
                }
-               CurrentFile.Description = ((FilesType) CurrentFile.FileType).GetDescription() + ent;
+               CurrentFile.Description = CurrentFile.FileType.GetDescription() + ent;
             }
             break;
       }
@@ -323,7 +323,7 @@ public class FamilyDocuments_Import : ComponentBase
             ent = "(supprimé)";
          }
       }
-      return ((FilesType) CurrentFile.FileType).GetDescription() + ent;
+      return CurrentFile.FileType.GetDescription() + ent;
    }
 
    private string? SelectedChild()
@@ -467,14 +467,14 @@ public class FamilyDocuments_Import : ComponentBase
       builder.CloseRegion();
    }
 
-   private void AddFileTypeItems(RenderTreeBuilder builder, int sequence, int[] fileTypes)
+   private void AddFileTypeItems(RenderTreeBuilder builder, int sequence, FilesType[] fileTypes)
    {
       builder.OpenRegion(sequence);
-      foreach (int fileType in fileTypes)
+      foreach (FilesType fileType in fileTypes)
       {
          builder.OpenComponent<RadioItem>(0);
-         builder.AddAttribute(1, "Id", fileType);
-         builder.AddAttribute(2, "ChildContent", (RenderFragment) (item => item.AddContent(0, ((FilesType) fileType).GetDescription())));
+         builder.AddAttribute(1, "Id", (int) fileType);
+         builder.AddAttribute(2, "ChildContent", (RenderFragment) (item => item.AddContent(0, fileType.GetDescription())));
          builder.CloseComponent();
       }
       builder.CloseRegion();
@@ -646,7 +646,6 @@ public class FamilyDocuments_Import : ComponentBase
          {
             panel.AddContent(14, CurrentFile.FullName);
          }
-         int fileType = (int) CurrentFile.FileType;
          if (FileModels.HasRows())
          {
             panel.AddMarkupContent(15, "<small>Vous pouvez utiliser un modèle : </small>");
@@ -675,7 +674,7 @@ public class FamilyDocuments_Import : ComponentBase
             }));
             panel.CloseComponent();
          }
-         else if (fileType == 5 || fileType == 4)
+         else if (CurrentFile.FileType == FilesType.FicheSanitaire || CurrentFile.FileType == FilesType.FicheInscription)
          {
             panel.OpenElement(20, "small");
             panel.AddMarkupContent(21, "Ce document est celui que vous avez reçu par mail, ou que vous pouvez télécharger depuis votre <a href=\"profile/f_profile\">profil</a>, puis signer.<br>Si vous avez fait des modifications récentes pour ");
