@@ -772,29 +772,29 @@ public class FamilyDocuments_Import : ComponentBase
       builder.AddAttribute(1, "class", "mt-3");
       if (withPrevious)
       {
-         AddButton(builder, 2, Button.Button_Type.Button, WebColor.Primary, WebSize.Md, true, null,
+         AddButton(builder, 2, Button.Button_Type.Button, WebColor.Primary, WebSize.Medium, true, null,
             EventCallback.Factory.Create(this, ButtonPrevious_Click), PreviousText);
       }
       else
       {
-         AddButton(builder, 3, Button.Button_Type.Button, WebColor.Primary, WebSize.Md, true, null,
+         AddButton(builder, 3, Button.Button_Type.Button, WebColor.Primary, WebSize.Medium, true, null,
             EventCallback.Factory.Create(this, () => OnClose.InvokeAsync()), CloseText);
       }
       builder.OpenElement(4, "div");
       builder.AddAttribute(5, "class", "float-end d-inline");
       if (withPrevious)
       {
-         AddButton(builder, 6, Button.Button_Type.Button, WebColor.Primary, WebSize.Md, true, null,
+         AddButton(builder, 6, Button.Button_Type.Button, WebColor.Primary, WebSize.Medium, true, null,
             EventCallback.Factory.Create(this, () => OnClose.InvokeAsync()), CloseText);
       }
       if (submit)
       {
-         AddButton(builder, 7, Button.Button_Type.Submit, WebColor.Secondary, WebSize.Md, false, null,
+         AddButton(builder, 7, Button.Button_Type.Submit, WebColor.Secondary, WebSize.Medium, false, null,
             null, "<i class=\"fas fa-check me-2\"></i>Valider");
       }
       else
       {
-         AddButton(builder, 8, Button.Button_Type.Button, WebColor.Secondary, WebSize.Md, false, nextDisabled,
+         AddButton(builder, 8, Button.Button_Type.Button, WebColor.Secondary, WebSize.Medium, false, nextDisabled,
             EventCallback.Factory.Create(this, ButtonNext_Click), NextText);
       }
       builder.CloseElement();

@@ -23,17 +23,17 @@ namespace pelroLin.Holiday
         {
             switch (HolidayActivityJsonModel.Status)
             {
-                case Booking_State.ReservPending:
+                case Booking_State.Reserving:
                     return "holidaystatus_reservpending";
                 case Booking_State.Reserved:
                     return "holidaystatus_reserved";
                 case Booking_State.Present:
                     return "holidaystatus_present";
-                case Booking_State.Ano:
+                case Booking_State.NotPresent:
                     return "holidaystatus_ano";
                 case Booking_State.Full:
                     return "holidaystatus_full";
-                case Booking_State.CancelPending:
+                case Booking_State.Cancelling:
                     return "holidaystatus_cancelpending";
                 case Booking_State.Closed:
                     return "holidaystatus_closed";

@@ -142,7 +142,7 @@ public class ChildminderProfileUc : ComponentBase
    private void RenderForm(RenderTreeBuilder builder)
    {
       builder.OpenComponent<Card>(0);
-      builder.AddAttribute(1, "Card_Color", WebColor.light);
+      builder.AddAttribute(1, "Card_Color", WebColor.Light);
       builder.AddAttribute(2, "Card_Header", (RenderFragment)RenderHeader);
       builder.AddAttribute(3, "Card_Content", (RenderFragment)RenderContent);
       builder.CloseComponent();
@@ -164,7 +164,7 @@ public class ChildminderProfileUc : ComponentBase
       builder.OpenComponent<TextBoxFor>(5);
       builder.AddAttribute(6, "Id", "Profile_EntityName");
       builder.AddAttribute(7, "Label", "Nom");
-      builder.AddAttribute(8, "Size", WebSize.sm);
+      builder.AddAttribute(8, "Size", WebSize.Small);
       BindValue(builder, 9, Model.Name, v => Model.Name = v, () => Model.Name);
       builder.CloseComponent();
       builder.AddMarkupContent(12, "<br>");
@@ -174,7 +174,7 @@ public class ChildminderProfileUc : ComponentBase
       builder.OpenComponent<TextBoxFor>(15);
       builder.AddAttribute(16, "Id", "Profile_EntityFirstname");
       builder.AddAttribute(17, "Label", "Prénom");
-      builder.AddAttribute(18, "Size", WebSize.sm);
+      builder.AddAttribute(18, "Size", WebSize.Small);
       BindValue(builder, 19, Model.Firstname, v => Model.Firstname = v, () => Model.Firstname);
       builder.CloseComponent();
       builder.CloseElement();
@@ -248,7 +248,7 @@ public class ChildminderProfileUc : ComponentBase
       builder.AddAttribute(105, "Id", "Mail");
       builder.AddAttribute(106, "Label", "Mail");
       builder.AddAttribute(107, "ReadOnly", true);
-      builder.AddAttribute(108, "Size", WebSize.sm);
+      builder.AddAttribute(108, "Size", WebSize.Small);
       BindValue(builder, 109, Model.Mail, v => Model.Mail = v, () => Model.Mail);
       builder.CloseComponent();
       builder.CloseElement();
@@ -285,7 +285,7 @@ public class ChildminderProfileUc : ComponentBase
          builder.OpenComponent<TextBoxFor>(144);
          builder.AddAttribute(145, "Id", "agrnb");
          builder.AddAttribute(146, "Label", "Numéro d'agrément");
-         builder.AddAttribute(147, "Size", WebSize.sm);
+         builder.AddAttribute(147, "Size", WebSize.Small);
          BindValue(builder, 148, Model.AgreementNb, v => Model.AgreementNb = v, () => Model.AgreementNb);
          builder.CloseComponent();
          builder.CloseElement();
@@ -294,7 +294,7 @@ public class ChildminderProfileUc : ComponentBase
          builder.AddMarkupContent(153, "<span class=\"mt-2 me-2\">pour</span>");
          builder.OpenComponent<InputNumberFor>(154);
          builder.AddAttribute(155, "Id", "agr");
-         builder.AddAttribute(156, "Size", WebSize.sm);
+         builder.AddAttribute(156, "Size", WebSize.Small);
          BindValue(builder, 157, Model.Agreement, v => Model.Agreement = v, () => Model.Agreement);
          builder.CloseComponent();
          builder.AddMarkupContent(160, "<span class=\"mt-2 ms-2\">enfants</span>");
@@ -348,7 +348,7 @@ public class ChildminderProfileUc : ComponentBase
    {
       builder.OpenComponent<SwitchEnumFor>(seq);
       builder.AddAttribute(seq + 1, "Id", id);
-      builder.AddAttribute(seq + 2, "BGColor", WebColor.light);
+      builder.AddAttribute(seq + 2, "BGColor", WebColor.Light);
       BindValue(builder, seq + 3, value, setter, expression);
       builder.CloseComponent();
    }

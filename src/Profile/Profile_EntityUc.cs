@@ -549,7 +549,7 @@ using AmiLite.HtmlOptions;
       __builder.OpenElement(242, "center");
       __builder.OpenComponent<wMalice_Components.Button>(243);
       __builder.AddAttribute(244, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<wMalice_Components.Button.Button_Type>(wMalice_Components.Button.Button_Type.Block));
-      __builder.AddAttribute(245, "BGColor", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::AmiLite.HtmlOptions.WebColor>(global::AmiLite.HtmlOptions.WebColor.danger));
+      __builder.AddAttribute(245, "BGColor", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::AmiLite.HtmlOptions.WebColor>(global::AmiLite.HtmlOptions.WebColor.Danger));
       __builder.AddAttribute(246, "Outline", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
       __builder.AddAttribute(247, "EventCallback", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, Onclick_Delete)));
       __builder.AddAttribute(248, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {

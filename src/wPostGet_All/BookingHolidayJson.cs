@@ -7,18 +7,18 @@ namespace wPostGet_All;
 /// </summary>
 public static class BookingHolidayJson
 {
-   /// <summary>L'état de la réservation d'une activité (les deux écritures d'un même état ont la même valeur).</summary>
+   /// <summary>L'état de la réservation d'une activité.</summary>
    public enum Booking_State
    {
       NotReserved = 0,
-      Reserving = 1, ReservPending = Reserving,
+      Reserving = 1,
       Reserved = 2,
       Modifiable = 3,
       Modifying = 4,
       Present = 5,
-      NotPresent = 6, Ano = NotPresent,
+      NotPresent = 6,
       Full = 7,
-      Cancelling = 8, CancelPending = Cancelling,
+      Cancelling = 8,
       Closed = 9,
    }
 

@@ -1,20 +1,20 @@
 namespace AmiLite.HtmlOptions;
 
 /// <summary>
-/// Couleurs des composants. Chaque écriture employée par les écrans existe ; les écritures d'une même couleur ont la même valeur.
+/// Couleurs des composants.
 /// </summary>
 public enum WebColor
 {
    None = 0,
-   Primary = 1, primary = Primary, Blue = Primary, blue = Primary,
-   Secondary = 2, secondary = Secondary,
-   Success = 3, success = Success, SUCCESS = Success, green = Success,
-   Danger = 4, danger = Danger, DANGER = Danger, Red = Danger,
-   Warning = 5, warning = Warning, WARNING = Warning,
-   Info = 6, info = Info,
-   Light = 7, light = Light,
-   Dark = 8, dark = Dark,
-   White = 9, white = White,
+   Primary = 1,
+   Secondary = 2,
+   Success = 3,
+   Danger = 4,
+   Warning = 5,
+   Info = 6,
+   Light = 7,
+   Dark = 8,
+   White = 9,
    Gray = 10,
    Light_Gray = 11,
    DarkBlue = 12,

@@ -1,13 +1,13 @@
 namespace AmiLite.HtmlOptions;
 
 /// <summary>
-/// Tailles des composants. Chaque écriture employée par les écrans existe ; les écritures d'une même taille ont la même valeur.
+/// Tailles des composants.
 /// </summary>
 public enum WebSize
 {
-   Md = 0, MD = Md, Medium = Md,
+   Medium = 0,
    xs = 1,
-   Small = 2, sm = Small, SM = Small,
+   Small = 2,
    Large = 3,
    xxxl = 4,
 }
