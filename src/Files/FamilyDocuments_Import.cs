@@ -88,7 +88,7 @@ public class FamilyDocuments_Import : ComponentBase
 
    public bool EntityForNeeded()
    {
-      return CurrentFile.FileType != 0 && (int) CurrentFile.FileType < 100;
+      return CurrentFile.FileType != FilesType.Aucun && (int) CurrentFile.FileType < 100;
    }
 
 
